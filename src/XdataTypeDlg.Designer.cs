@@ -37,12 +37,12 @@ namespace XdataEditor
             "1071 Entier 32 bits"});
             this.lstType.Location = new System.Drawing.Point(12, 12);
             this.lstType.Name = "lstType";
-            this.lstType.Size = new System.Drawing.Size(260, 186);
+            this.lstType.Size = new System.Drawing.Size(260, 200);
             // 
             // cmdOK
             // 
             this.cmdOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.cmdOK.Location = new System.Drawing.Point(116, 208);
+            this.cmdOK.Location = new System.Drawing.Point(116, 220);
             this.cmdOK.Name = "cmdOK";
             this.cmdOK.Size = new System.Drawing.Size(75, 23);
             this.cmdOK.Text = "OK";
@@ -50,7 +50,7 @@ namespace XdataEditor
             // cmdCancel
             // 
             this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cmdCancel.Location = new System.Drawing.Point(197, 208);
+            this.cmdCancel.Location = new System.Drawing.Point(197, 220);
             this.cmdCancel.Name = "cmdCancel";
             this.cmdCancel.Size = new System.Drawing.Size(75, 23);
             this.cmdCancel.Text = "Annuler";
@@ -59,7 +59,7 @@ namespace XdataEditor
             // 
             this.AcceptButton = this.cmdOK;
             this.CancelButton = this.cmdCancel;
-            this.ClientSize = new System.Drawing.Size(284, 243);
+            this.ClientSize = new System.Drawing.Size(284, 255);
             this.Controls.Add(this.lstType);
             this.Controls.Add(this.cmdOK);
             this.Controls.Add(this.cmdCancel);
