@@ -200,9 +200,9 @@ namespace XdataEditor
 
                     appName = dlg.cboRegApp.Text.ToUpper();
                     // A name is accepted if it is already registered, or if it is not empty and
-                    // the regular expression finds no matching character. Upper-casing comes
-                    // first, so both tests see the upper-case form.
-                    if (rat.Has(appName) || appName != string.Empty && !Regex.Match(appName, @"[^a-z|^A-Z|^0-9|^_$-]").Success)
+                    // holds only letters, digits, _, $ and -. Upper-casing comes first, so both
+                    // tests see the upper-case form.
+                    if (rat.Has(appName) || appName != string.Empty && !Regex.Match(appName, @"[^a-zA-Z0-9_$-]").Success)
                         break;
 
                     string msg = _en ? "Needs a valid application name" : "Nécessite un nom d'application valide";
@@ -219,11 +219,11 @@ namespace XdataEditor
                 // contrôle existence
                 if (!_appNames.Contains(_curApp))
                 {
-                    _xdata.Clear();
                     _appNames.Add(_curApp);
                     this.cboRegApp.Items.Add(_curApp);
                     this.cboRegApp.SelectedItem = _curApp;
                     lstXdata.Items.Clear();
+                    _xdata.Clear();
                     // A new application's buffer starts with its name entry, keeping _xdata[0] as
                     // the name for FillXdatas and SaveChange.
                     _xdata.Add(new TypedValue((Int32)DxfCode.ExtendedDataRegAppName, _curApp));
@@ -269,6 +269,9 @@ namespace XdataEditor
                         _xdata.Add(o);
                     }
                 }
+                // une application sans XDONNEES sur l'entité commence par son nom
+                else
+                    _xdata.Add(new TypedValue((Int32)DxfCode.ExtendedDataRegAppName, appName));
 
                 tr.Commit();
             }
@@ -371,8 +374,9 @@ namespace XdataEditor
                             // reflects the state just written inside this transaction.
                             ResultBuffer rbApp = ent.GetXDataForApplication(appName);
                             // si des xdonnée autre que l'application exisent
-                            foreach (TypedValue tv in rbApp)
-                                rb.Add(tv);
+                            if (rbApp != null)
+                                foreach (TypedValue tv in rbApp)
+                                    rb.Add(tv);
                         }
                     }
 
@@ -477,6 +481,9 @@ namespace XdataEditor
             _xdata.Clear();
             GetXdataList(_curApp);
             FillXdatas();
+            // la liste rechargée n'a pas de sélection
+            this.cmdDel.Enabled = false;
+            this.cmdEdit.Enabled = false;
             _changed = false;
         }
 
@@ -656,9 +663,9 @@ namespace XdataEditor
                 FillXdatas();
                 _changed = true;
 
-                // A count of 1 means only the name entry remains, so the list is empty and the row
+                // The previous row is selected. Deleting row 0 leaves no row selected, so the row
                 // buttons are turned off.
-                if (_xdata.Count > 1)
+                if (index > 0)
                     lstXdata.SelectedIndex = index - 1;
                 else
                 {

@@ -203,8 +203,10 @@ namespace XdataEditor.Tests
                 {
                     Select(f, 0);
                     Click(f, "cmdDel");
+                    Select(f, 0);
                     Get<ComboBox>(f, "cboRegApp").SelectedIndex = 1;
                     Assert.Equal("1002\t{|1070\t3|1002\t}", Rows(f));
+                    Assert.False(Get<Button>(f, "cmdEdit").Enabled);
                     Cancel(f);
                 },
                 Alert("Save modifications ?"));
@@ -220,7 +222,19 @@ namespace XdataEditor.Tests
                 Answer("reseau"),
                 f => { Assert.Equal("1002\t{|1070\t3|1002\t}", Rows(f)); Click(f, "cmdRegApp"); },
                 Answer("Autre"),
-                f => { Assert.Equal("AUTRE", Get<ComboBox>(f, "cboRegApp").Text); Assert.Equal("", Rows(f)); Cancel(f); });
+                f =>
+                {
+                    ComboBox cbo = Get<ComboBox>(f, "cboRegApp");
+                    Assert.Equal("AUTRE", cbo.Text);
+                    Assert.Equal("", Rows(f));
+                    cbo.SelectedIndex = 0;
+                    cbo.SelectedIndex = 2;
+                    Click(f, "cmdAdd");
+                    Assert.Equal("1000\ttexte", Rows(f));
+                    Cancel(f);
+                },
+                Type("1000"),
+                Answer("texte"));
         }
 
         [Fact]
@@ -257,6 +271,7 @@ namespace XdataEditor.Tests
                 {
                     Select(f, 0);
                     Click(f, "cmdDel");
+                    Assert.False(Get<Button>(f, "cmdEdit").Enabled);
                 }
                 Assert.False(Get<Button>(f, "cmdDel").Enabled);
                 Ok(f);
@@ -302,8 +317,18 @@ namespace XdataEditor.Tests
         [Fact]
         public void OkRegistersANewApplicationAndKeepsTheOthers()
         {
+            StringWriter console = new StringWriter();
+            Console.SetOut(console);
             string listing = XdEdit("5\n",
-                f => { Click(f, "cmdRegApp"); Click(f, "cmdAdd"); Ok(f); },
+                f =>
+                {
+                    Click(f, "cmdRegApp");
+                    Click(f, "cmdRegApp");
+                    Click(f, "cmdAdd");
+                    Assert.Equal("1000\ttexte", Rows(f));
+                    Ok(f);
+                },
+                Answer("Vide"),
                 Answer("Neuf"),
                 Type("1000"),
                 Answer("texte"));
@@ -312,6 +337,7 @@ namespace XdataEditor.Tests
             Assert.Contains("1001\tCADASTRE\n  1000\tParcelle 12\n", listing);
             RegAppTable rat = (RegAppTable)_db.TransactionManager.StartTransaction().GetObject(_db.RegAppTableId, OpenMode.ForRead);
             Assert.True(rat.Has("NEUF"));
+            Assert.DoesNotContain("error", console.ToString());
         }
 
         [Theory]
