@@ -413,7 +413,7 @@ namespace XdataEditor
         /// <returns></returns>
         private Boolean BalancedBrackets()
         {
-            Int32 squareBrackets = 0;
+            Int32 openBrackets = 0;
 
             // contrôle l'apariement des }
             foreach (var t in _xdata)
@@ -422,19 +422,19 @@ namespace XdataEditor
                 {
                     // Any control string other than "{" counts as a closing bracket.
                     if ((string)t.Value == "{")
-                        squareBrackets++;
+                        openBrackets++;
                     else
                     {
-                        squareBrackets--;
+                        openBrackets--;
                         // A closing bracket before its opening one fails at once, even if the
                         // final count would come out to zero.
-                        if (squareBrackets < 0) return false;
+                        if (openBrackets < 0) return false;
                     }
                 }
             }
 
             // For example, "{", "{", "}" leaves a count of 1, which is unbalanced.
-            return squareBrackets == 0;
+            return openBrackets == 0;
         }
 
         /// <summary>
