@@ -652,8 +652,6 @@ namespace XdataEditor
             // élément non sélectionné ?
             if (index > -1)
             {
-                // extrait l'élément
-                TypedValue v = _xdata[index + 1];
                 // The name entry at _xdata[0] is never removed here, because the index is offset
                 // by one.
                 _xdata.RemoveAt(index + 1);
