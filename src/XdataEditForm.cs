@@ -440,19 +440,19 @@ namespace XdataEditor
         /// <summary>
         /// Retourne la traduction de la valeur pour la liste des XDONNEES
         /// </summary>
-        private string ValueToString(object p)
+        private string ValueToString(object value)
         {
             // pour les points
-            if (p.GetType() == typeof(Point3d))
+            if (value.GetType() == typeof(Point3d))
             {
-                Point3d pt = (Point3d)p;
+                Point3d pt = (Point3d)value;
                 // Points are shown as x,y,z so that the value can be edited back in the same text
                 // form.
                 return string.Format("{0},{1},{2}", pt.X, pt.Y, pt.Z);
             }
 
             // autres types
-            return p.ToString();
+            return value.ToString();
         }
         #endregion
 
